@@ -271,7 +271,6 @@ public class Combat : MonoBehaviour
     /// </summary>
     protected void EvaluateSwipe(Touch touch, bool Fast)
     {
-        FastMove = Fast;
         SwipeEndTime = Time.time;
         SwipeEndPos = touch.position;
         SwipeDistance = (SwipeEndPos - SwipeStartPos).magnitude;
@@ -293,6 +292,7 @@ public class Combat : MonoBehaviour
         } 
             if ((SwipeTime < SwipeMaxTime) && (SwipeDistance > SwipeMinDist))
         {      
+            FastMove = Fast;
             if (attack)
             {
                 do_attack();
