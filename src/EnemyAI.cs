@@ -61,9 +61,9 @@ public class EnemyAI : MonoBehaviour
 
     private void Update()
     {
-        //DON'T do anything if the game is paused
+        //stand still if the game is paused
         if (GameManager.instance.Pause)
-        { }
+        { this.navMeshAgent.Stop(); }
         else if (noTarget)
         {
             //update state but don't move
