@@ -73,16 +73,19 @@ static class Play
         return seen;
     }
 
-    /// <summary>From the menu to the level, round the Wall's north end and at the enemy until its fight begins.</summary>
-    public static string Fight(int level)
+    /// <summary>From the menu to the level, then to the enemy until its fight begins.</summary>
+    public static string Fight(int level) { return Do("button MainMenu ToLevel" + level) + Approach(); }
+
+    /// <summary>Round the Wall's north end and at the enemy until its fight begins.</summary>
+    public static string Approach()
     {
-        string seen = Do("button MainMenu ToLevel" + level) + Walk(-10, 8) + Walk(-26, 8);
+        string seen = Walk(-10, 8) + Walk(-26, 8);
         for (int i = 0; i < 20 && Scene.StartsWith("level"); i++)
         {
             Vector3 enemy = At("Enemy");
             seen += Tap(enemy.x, enemy.z) + Do("wait 0.3");
         }
-        return seen;
+        return seen + Do("wait 0.1");
     }
 
     // A defend swipe that parries each attack (atc 1 to 9), and an attack swipe from each zone (1 to 9) in the
@@ -104,8 +107,9 @@ static class Play
         string scene = Scene, seen = Do("tap 400 240");
         for (int i = 0; i < 100 && Scene == scene; i++)
         {
-            string phase = Shown("Phase");
-            seen += Do("wait 0.1") + (phase == "Defend!" ? Parry() : phase == "Attack!" ? Strike() : "");
+            seen += Do("wait 0.1");
+            string phase = Scene == scene ? Shown("Phase") : "";
+            seen += phase == "Defend!" ? Parry() : phase == "Attack!" ? Strike() : "";
         }
         return seen;
     }
