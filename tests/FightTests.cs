@@ -35,9 +35,11 @@ public class FightTests
         Play.Do("wait 0.3");
         Assert.Equal(new Vector3(0, 0, -10), Play.At("Main Camera"));
         Assert.Equal("Defend!", Play.Shown("Phase"));
+        Play.Do("wait 5.5");
+        Assert.Equal("90/100", Play.Shown("PlayerHP"));
 
         Assert.Contains("scene: level_2", Play.Win());
-        Assert.Equal(100, GameManager.instance.PlayerHealth);
+        Assert.Equal(90, GameManager.instance.PlayerHealth);
     }
 
     [Fact]
