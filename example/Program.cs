@@ -165,6 +165,7 @@ public static class Program
                 return "animator" + (animator.enabled ? "" : " off") + (animator.state != null ? " state \"" + animator.state + "\"" : "")
                     + string.Concat(animator.Parameters.Select(p => " " + p.Key + "=" + p.Value));
             case Canvas canvas: return "canvas " + canvas.renderMode;
+            case CanvasRenderer panel: return "alpha " + panel.GetAlpha().ToString("0.##");
             case Light light: return light.enabled ? "light on" : "light off";
             case TrailRenderer trail: return "trail " + trail.material.GetColor("_TintColor");
             default: return null;

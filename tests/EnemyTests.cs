@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -42,7 +43,7 @@ public class EnemyTests
             Play.Do("wait 0.2");
         }
         Assert.Equal("combat", Play.Scene);
-        Assert.True(loading.GetBool("start"));
+        Assert.Contains(new KeyValuePair<string, object>("start", true), loading.Parameters);
         Assert.Equal((30, 30, 10, 5f), (CombatManager.instance.EnemyHealth, CombatManager.instance.EnemyMaxHealth,
             CombatManager.instance.EnemyHitDamage, CombatManager.instance.EnemySpeed));
     }

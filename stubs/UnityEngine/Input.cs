@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: touch, mouse and key input. The host sets it for one frame (Set, Click, Press).
 namespace UnityEngine
 {
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended }
 
     public enum KeyCode { None = 0, Escape = 27, Space = 32, Menu = 319 }
 

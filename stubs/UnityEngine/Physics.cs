@@ -11,7 +11,7 @@ namespace UnityEngine
         public bool isTrigger { get; set; }
         public bool enabled { get; set; } = true;
 
-        internal virtual Vector3 centre { get { return transform.position; } }
+        internal Vector3 centre { get { return transform.position; } }
         internal virtual Vector3 half { get { return new Vector3(); } }
 
         internal bool Overlaps(Vector3 otherCentre, Vector3 otherHalf)
@@ -47,10 +47,7 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center { get; set; }
         public Vector3 size { get; set; } = new Vector3(1, 1, 1);
-
-        internal override Vector3 centre { get { return transform.position + center; } }
         internal override Vector3 half { get { return size * 0.5f; } }
     }
 
@@ -60,11 +57,7 @@ namespace UnityEngine
         internal override Vector3 half { get { return new Vector3(radius, radius, radius); } }
     }
 
-    public class CapsuleCollider : Collider
-    {
-        public float radius { get; set; } = 0.5f;
-        internal override Vector3 half { get { return new Vector3(radius, radius, radius); } }
-    }
+    public class CapsuleCollider : Collider { }
 
     public class ControllerColliderHit
     {

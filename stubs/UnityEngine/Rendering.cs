@@ -50,7 +50,6 @@ namespace UnityEngine
         public void SetInteger(string name, int value) { parameters[name] = value; }
         public int GetInteger(string name) { return parameters.TryGetValue(name, out object value) && value is int i ? i : 0; }
         public void SetBool(string name, bool value) { parameters[name] = value; }
-        public bool GetBool(string name) { return parameters.TryGetValue(name, out object value) && value is bool b && b; }
         public void Play(string stateName) { state = stateName; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(stateTag); }
         public void Update(float deltaTime) { }
@@ -108,7 +107,7 @@ namespace UnityEngine
 
     public class Light : Behaviour { }
 
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+    public enum RenderMode { WorldSpace, ScreenSpaceCamera }
 
     public class Canvas : Behaviour
     {
