@@ -123,18 +123,18 @@ public static class Program
     /// <summary>A UI button: calls the method on the behaviour of the named object that has it.</summary>
     static void Button(string objectName, string method, object[] args)
     {
-        GameObject go = GameObject.Find(objectName);
-        MonoBehaviour target = go?.GetComponents<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(method, args.Select(a => a.GetType()).ToArray()) != null);
-        if (target == null)
-        {
-            Console.WriteLine("no button " + method + " on " + objectName);
-            return;
-        }
-        try { target.GetType().GetMethod(method, args.Select(a => a.GetType()).ToArray()).Invoke(target, args); }
-        catch (TargetInvocationException e)
-        {
-            Console.WriteLine("exception: " + e.InnerException.GetType().Name + ": " + e.InnerException.Message + " (" + method + ")");
-        }
+        Type[] types = args.Select(a => a.GetType()).ToArray();
+        foreach (MonoBehaviour behaviour in GameObject.Find(objectName)?.GetComponents<MonoBehaviour>() ?? new MonoBehaviour[0])
+            if (behaviour.GetType().GetMethod(method, types) is MethodInfo press)
+            {
+                try { press.Invoke(behaviour, args); }
+                catch (TargetInvocationException e)
+                {
+                    Console.WriteLine("exception: " + e.InnerException.GetType().Name + ": " + e.InnerException.Message + " (" + method + ")");
+                }
+                return;
+            }
+        Console.WriteLine("no button " + method + " on " + objectName);
     }
 
     static void Show()
