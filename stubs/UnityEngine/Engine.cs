@@ -67,7 +67,7 @@ namespace UnityEngine
                 if (b.started && b.enabled)
                     Send(b, "Update");
             foreach (Routine r in routines.ToArray())
-                if (r.owner.destroyed || r.owner.gameObject.destroyed)
+                if (r.owner.destroyed)
                     routines.Remove(r);
                 else if (r.frame < frame && Time.time >= r.until - 1e-4f && (r.load == null || r.load.isDone))
                     Step(r);
