@@ -102,7 +102,6 @@ public class DuelRuleTests
     [Fact]
     public void ArmorSoftensEachHitAndTheDuelIsLostAtNoHealth()
     {
-        Play.Start();
         Play.Fight(5);
         Play.Do("tap 400 240", "wait 6.1");
         Assert.Equal("111/120", Play.Shown("PlayerHP"));

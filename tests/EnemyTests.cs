@@ -7,12 +7,6 @@ public class EnemyTests
     static EnemyAI Enemy { get { return Play.Get<EnemyAI>("Enemy"); } }
     static string State { get { return Play.Call(Enemy, "state").ToString(); } }
 
-    static void Level(int n)
-    {
-        Play.Start();
-        Play.Do("button MainMenu ToLevel" + n);
-    }
-
     /// <summary>Both stand where the test puts them, and the player takes a short walk south.</summary>
     static void Meet(float playerX, float playerZ, float enemyX, float enemyZ)
     {
@@ -26,7 +20,7 @@ public class EnemyTests
     [Fact]
     public void TheEnemyMovesWithThePlayerChasesHimAndStartsTheFight()
     {
-        Level(3);
+        Play.Level(3);
         Vector3 still = Play.At("Enemy");
         Play.Do("wait 1");
         Assert.Equal(still, Play.At("Enemy"));
@@ -51,7 +45,7 @@ public class EnemyTests
     [Fact]
     public void OnLevel1TheEnemyOnlyPatrolsTillThePlayerIsClose()
     {
-        Level(1);
+        Play.Level(1);
         Meet(-24, 3, -30, 0);
         Assert.Equal("Patrol", State);
         Assert.Equal(-30, Play.Get<NavMeshAgent>("Enemy").destination.x);
@@ -64,7 +58,7 @@ public class EnemyTests
     [Fact]
     public void TheWallHidesThePlayerAndRangeLimitsTheChase()
     {
-        Level(2);
+        Play.Level(2);
         Meet(-14, 2, -22, 0);
         Assert.Equal("Patrol", State);
         Meet(-21, 10, -22, 0);

@@ -9,7 +9,6 @@ public class FightTests
     [Fact]
     public void TheSwipeDuelParriesStrikesAndIsWon()
     {
-        Play.Start();
         Play.Fight(2);
         Assert.Equal("combat", Play.Scene);
         Assert.Equal("Prepare to FIGHT\n(tap to start)", Play.Shown("Text"));
@@ -45,7 +44,6 @@ public class FightTests
     [Fact]
     public void WrongLateAndNonSwipesLetTheAttackLand()
     {
-        Play.Start();
         Play.Fight(2);
         Play.Do("tap 400 240", "wait 1");
         int atc = Play.Pose("atc");
@@ -74,7 +72,6 @@ public class FightTests
     [Fact]
     public void TheAdvancedDuelAttacksThreeTimesAndParriesOneGuardAway()
     {
-        Play.Start();
         Play.Fight(5);
         Assert.Equal("AdvancedCombat", Play.Scene);
         Play.Do("tap 400 240", "wait 1");
@@ -100,7 +97,6 @@ public class TutorialAndAfterFightTests
     [Fact]
     public void TheTutorialRunsToItsEndAndReturnsToLevel1()
     {
-        Play.Start();
         Play.Fight(1);
         Assert.Equal("TutorialCombat", Play.Scene);
         Play.Do("tap 400 240", "wait 4");
@@ -136,8 +132,7 @@ public class TutorialAndAfterFightTests
     [Fact]
     public void AfterAFightTheMapIsAsItWasAndASecondFightSavesAgain()
     {
-        Play.Start();
-        Play.Do("button MainMenu ToLevel2");
+        Play.Level(2);
         Play.Walk(0, 12);
         Play.Walk(6, -6);
         string seen = Play.Approach() + Play.Win();
@@ -165,8 +160,7 @@ public class TutorialAndAfterFightTests
     [Fact]
     public void GameOverLeadsToTheMenuAndFreshManagers()
     {
-        Play.Start();
-        Play.Do("button MainMenu ToLevel2");
+        Play.Level(2);
         Play.Walk(36, 0);
         Play.Walk(33, 0);
         Play.Walk(36, 0);

@@ -6,16 +6,10 @@ public class MapTests
 {
     static GameManager Game { get { return GameManager.instance; } }
 
-    static void Level(int n)
-    {
-        Play.Start();
-        Play.Do("button MainMenu ToLevel" + n);
-    }
-
     [Fact]
     public void TheFirstLevelSetsTheStatsAndTheManagersOutlastLoads()
     {
-        Level(4);
+        Play.Level(4);
         GameManager first = Game;
         Assert.Equal((105, 105, 10, 12), (Game.PlayerHealth, Game.PlayerHealthMaximum, Game.PlayerHitDamage, Game.PlayerSpeed));
         Assert.Equal("105/105", Play.Shown("PlayerHP"));
@@ -36,7 +30,7 @@ public class MapTests
     [Fact]
     public void ATapOrClickWalksThePlayerTillTheWallStopsIt()
     {
-        Level(2);
+        Play.Level(2);
         Play.Tap(-6, 0);
         Play.Do("wait 0.2");
         Assert.True(LevelManager.instance.isPlayerMoving());
@@ -59,7 +53,7 @@ public class MapTests
     [Fact]
     public void PinchingZoomsAndTheNextLevelKeepsTheZoom()
     {
-        Level(1);
+        Play.Level(1);
         Camera camera = Camera.main;
         Play.Do("pinch 100 300");
         Assert.InRange(camera.orthographicSize, 10.01f, 19);
@@ -77,7 +71,7 @@ public class MapTests
     [Fact]
     public void ZoomStaysBetweenTenAndThirty()
     {
-        Level(2);
+        Play.Level(2);
         for (int i = 0; i < 3; i++)
             Play.Do("pinch 100 400");
         Assert.InRange(Camera.main.orthographicSize, 10.01f, 11);
@@ -89,7 +83,7 @@ public class MapTests
     [Fact]
     public void PauseStopsThePlayerAndTheEnemyAndTheMenuLeaves()
     {
-        Level(2);
+        Play.Level(2);
         Canvas menu = Play.Get<Canvas>("PauseMenu");
         Play.Tap(-6, 0);
         Play.Do("wait 0.2", "key Escape");
@@ -120,7 +114,7 @@ public class MapTests
     [Fact]
     public void ToLevelFromThePauseMenuMakesFreshManagers()
     {
-        Level(2);
+        Play.Level(2);
         Play.Walk(12, 0);
         Assert.Equal(15, Game.PlayerHitDamage);
         GameManager old = Game;
@@ -133,7 +127,7 @@ public class MapTests
     [Fact]
     public void PickupsRaiseTheStatsAndTheBarFollows()
     {
-        Level(2);
+        Play.Level(2);
         Play.Walk(6, 0);
         Assert.Equal("110/110", Play.Shown("PlayerHP"));
         Play.Walk(12, 0);
@@ -156,7 +150,7 @@ public class MapTests
     [Fact]
     public void EnergyHealsBelowTheMaximumAndPoisonDrainsToGameOver()
     {
-        Level(2);
+        Play.Level(2);
         Play.Walk(36, 0);
         Assert.Equal("60/110", Play.Shown("PlayerHP"));
         Play.Walk(30, 0);
@@ -170,7 +164,7 @@ public class MapTests
     [Fact]
     public void TheExitNeedsTheKey()
     {
-        Level(1);
+        Play.Level(1);
         Play.Walk(0, -8);
         Assert.Equal("level_1", Play.Scene);
         Assert.False(Play.Get<Image>("Key Image").enabled);
@@ -182,7 +176,7 @@ public class MapTests
     [Fact]
     public void TheCoinIsTakenOnTouch()
     {
-        Level(2);
+        Play.Level(2);
         string heard = Play.Walk(0, 6);
         Assert.Contains("sound: coin (volume 1)", heard);
         Assert.False(Play.Get<SpriteRenderer>("Coin").enabled);
@@ -193,7 +187,7 @@ public class MapTests
     [Fact]
     public void TheFrogDiesTheSpiderTurnsAndTheCrawlerPatrols()
     {
-        Level(2);
+        Play.Level(2);
         bool nearFirst = false, nearSecond = false;
         float spiderLeast = 20;
         for (int i = 0; i < 200; i++)

@@ -45,10 +45,7 @@ public class MenuTests
         Assert.Equal(0, Play.At("LevelButtons").x);
 
         for (int n = 1; n <= 7; n++)
-        {
-            Play.Start();
-            Assert.Contains("scene: level_" + n, Play.Do("button MainMenu ToLevel" + n));
-        }
+            Assert.Contains("scene: level_" + n, Play.Level(n));
     }
 
     [Fact]

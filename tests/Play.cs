@@ -73,8 +73,15 @@ static class Play
         return seen;
     }
 
-    /// <summary>From the menu to the level, then to the enemy until its fight begins.</summary>
-    public static string Fight(int level) { return Do("button MainMenu ToLevel" + level) + Approach(); }
+    /// <summary>A new game, loading the level from the menu.</summary>
+    public static string Level(int n)
+    {
+        Start();
+        return Do("button MainMenu ToLevel" + n);
+    }
+
+    /// <summary>A new game from the menu to the level, then to the enemy until its fight begins.</summary>
+    public static string Fight(int level) { return Level(level) + Approach(); }
 
     /// <summary>Round the Wall's north end and at the enemy until its fight begins.</summary>
     public static string Approach()
