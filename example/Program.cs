@@ -1,7 +1,6 @@
 // The host's part: starts the first scene, turns typed commands into touches, clicks, keys and button
 // presses, runs frames (30 a second) and prints what a player would see.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -130,7 +129,7 @@ public static class Program
                 try { press.Invoke(behaviour, args); }
                 catch (TargetInvocationException e)
                 {
-                    Console.WriteLine("exception: " + e.InnerException.GetType().Name + ": " + e.InnerException.Message + " (" + method + ")");
+                    Engine.Report(e.InnerException, method);
                 }
                 return;
             }

@@ -182,10 +182,15 @@ namespace UnityEngine
             try { return method?.Invoke(b, args); }
             catch (TargetInvocationException e)
             {
-                Exception inner = e.InnerException;
-                Console.WriteLine("exception: " + inner.GetType().Name + ": " + inner.Message + " (" + b.GetType().Name + "." + message + ")");
+                Report(e.InnerException, b.GetType().Name + "." + message);
                 return null;
             }
+        }
+
+        /// <summary>Prints an exception a script threw and goes on, as Unity's player does.</summary>
+        public static void Report(Exception e, string where)
+        {
+            Console.WriteLine("exception: " + e.GetType().Name + ": " + e.Message + " (" + where + ")");
         }
 
         static MethodInfo Method(Type type, string name, int argCount)
@@ -227,7 +232,7 @@ namespace UnityEngine
             try { more = r.body != null && r.body.MoveNext(); }
             catch (Exception e)
             {
-                Console.WriteLine("exception: " + e.GetType().Name + ": " + e.Message + " (coroutine of " + r.owner.GetType().Name + ")");
+                Report(e, "coroutine of " + r.owner.GetType().Name);
                 more = false;
             }
             if (!more)
