@@ -85,7 +85,7 @@ namespace UnityEngine
             Input.Clear();
         }
 
-        internal static List<T> Live<T>() { return objects.ToList().SelectMany(o => o.components.OfType<T>()).ToList(); }
+        internal static List<T> Live<T>() { return objects.SelectMany(o => o.components.OfType<T>()).ToList(); }
 
         internal static void DestroyLater(Object obj)
         {
