@@ -166,6 +166,7 @@ public static class Program
             case Canvas canvas: return "canvas " + canvas.renderMode;
             case CanvasRenderer panel: return "alpha " + panel.GetAlpha().ToString("0.##");
             case Light light: return light.enabled ? "light on" : "light off";
+            case AudioSource sound: return "sound " + (sound.clip?.name ?? "none") + " volume " + sound.volume.ToString("0.##");
             case TrailRenderer trail: return "trail " + trail.material.GetColor("_TintColor");
             default: return null;
         }

@@ -51,6 +51,7 @@ public class PauseMenu : MonoBehaviour {
     {
         Destroy(GameManager.instance);
         Destroy(CombatManager.instance);
+        Destroy(LevelManager.instance.gameObject);
         GameManager.instance.Pause = false;
         SceneManager.LoadScene("main_menu");
     }
@@ -99,6 +100,7 @@ public class PauseMenu : MonoBehaviour {
     {
         Destroy(GameManager.instance);
         Destroy(CombatManager.instance);
+        Destroy(LevelManager.instance.gameObject);
         GameManager.instance.Pause = false;
         SceneManager.LoadScene("level_" + levelNumber);
     }

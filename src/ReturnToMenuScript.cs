@@ -10,6 +10,7 @@ public class ReturnToMenuScript : MonoBehaviour {
     {
         Destroy(GameManager.instance);
         Destroy(CombatManager.instance);
+        Destroy(LevelManager.instance.gameObject);
         Application.LoadLevel("main_menu");
     }
 }

@@ -161,8 +161,7 @@ public class TutorialAndAfterFightTests
     public void GameOverLeadsToTheMenuAndFreshManagers()
     {
         Play.Level(2);
-        Play.Walk(36, 0);
-        Play.Walk(33, 0);
+        Play.Walk(6, -6);
         Play.Walk(36, 0);
         Play.Walk(33, 0);
         Play.Walk(36, 0);
@@ -170,7 +169,8 @@ public class TutorialAndAfterFightTests
 
         Assert.Contains("scene: main_menu", Play.Do("button GameOver ReturnToMainMenu"));
         Assert.True(GameManager.instance == null && CombatManager.instance == null);
-        Play.Do("button MainMenu ToLevel4");
-        Assert.Equal((105, 105, 10), (GameManager.instance.PlayerHealth, GameManager.instance.PlayerHealthMaximum, GameManager.instance.PlayerHitDamage));
+        Play.Do("button MainMenu ToLevel2");
+        Assert.Equal((100, 100, 5), (GameManager.instance.PlayerHealth, GameManager.instance.PlayerHealthMaximum, GameManager.instance.PlayerHitDamage));
+        Assert.False(LevelManager.instance.getHasKey());
     }
 }
