@@ -115,10 +115,11 @@ public class Combat : MonoBehaviour
 
         }
         // When time runs out with one finger still down, the swipe so far is judged with Fast
-        // false, so FastMove stays false.
+        // false, so FastMove stays false; a wrong one is cleared so it does not end the next turn too.
         if (Input.touchCount == 1)
         {
             EvaluateSwipe(Input.GetTouch(0), false);
+            WrongMove = false;
         }
         else
         {

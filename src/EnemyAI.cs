@@ -64,7 +64,7 @@ public class EnemyAI : MonoBehaviour
         //stand still if the game is paused
         if (GameManager.instance.Pause)
         { this.navMeshAgent.Stop(); }
-        else if (noTarget)
+        else if (noTarget && !isDead)
         {
             //update state but don't move
             updateState();
@@ -89,8 +89,8 @@ public class EnemyAI : MonoBehaviour
             this.navMeshAgent.Stop();
             this.animator.SetBool("characterIsMoving", false);
         }
-        // Reapplied each frame so the sprite stays flat after the agent turns the transform.
-        this.transform.Rotate(new Vector3(90, 0, 0));
+        // Set, not turned, each frame, so the sprite lies flat whatever the agent did to it.
+        this.transform.rotation = Quaternion.Euler(90, 0, 0);
     }
     protected virtual void updateState()
     {

@@ -162,7 +162,8 @@ public class GameManager : MonoBehaviour
         if (PlayerHealth > PlayerHealthMaximum)
         {
             PlayerHealth = PlayerHealthMaximum;
-            PlayerHealthBarText.text = PlayerHealth + "/" + PlayerHealthMaximum;
+            if (PlayerHealthBarText != null)
+                PlayerHealthBarText.text = PlayerHealth + "/" + PlayerHealthMaximum;
         }
         
         if (PlayerHealthBar != null)

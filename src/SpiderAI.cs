@@ -39,7 +39,7 @@ public class SpiderAI : MonoBehaviour {
 			animator.SetBool("isMoving", true);
 			isStoped = false;
 		}
-		transform.Rotate (new Vector3 (90, 0, 0));
+		transform.rotation = Quaternion.Euler (90, 0, 0);
 	}
 	
 	private void FindNextWaypoint() {

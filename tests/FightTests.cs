@@ -70,6 +70,14 @@ public class FightTests
     }
 
     [Fact]
+    public void AWrongSwipeStillHeldWhenTheTurnEndsCostsThatTurnAlone()
+    {
+        Play.Fight(2);
+        Play.Do("tap 400 240", "wait 5.5", "swipe 400 100 400 400 0.5");
+        Assert.Equal(("90/100", "Attack!"), (Play.Shown("PlayerHP"), Play.Shown("Phase")));
+    }
+
+    [Fact]
     public void TheAdvancedDuelAttacksThreeTimesAndParriesOneGuardAway()
     {
         Play.Fight(5);
@@ -144,6 +152,9 @@ public class TutorialAndAfterFightTests
         Play.Do("wait 0.1");
         Assert.Null(GameObject.Find("Coin"));
         Assert.True(Play.Get<UnityEngine.UI.Image>("Key Image").enabled);
+        // Without waypoints, too, the dead enemy stays dead.
+        Play.Call(Play.Get<EnemyAI>("Enemy"), "waypoints", (object)new GameObject[0]);
+        Play.Call(Play.Get<EnemyAI>("Enemy"), "FindNextWaypoint");
         Vector3 enemy = Play.At("Enemy");
         Play.Walk(enemy.x + 1, enemy.z);
         Play.Walk(enemy.x + 4, enemy.z);

@@ -188,7 +188,7 @@ public class MapTests
     public void TheFrogDiesTheSpiderTurnsAndTheCrawlerPatrols()
     {
         Play.Level(2);
-        bool nearFirst = false, nearSecond = false;
+        bool nearFirst = false, nearSecond = false, flat = true;
         float spiderLeast = 20;
         for (int i = 0; i < 200; i++)
         {
@@ -196,8 +196,10 @@ public class MapTests
             nearFirst |= Play.Flat(Play.At("Crawler"), -10, 24) < 1;
             nearSecond |= Play.Flat(Play.At("Crawler"), -14, 20) < 1;
             spiderLeast = System.Math.Min(spiderLeast, Play.At("Spider").z);
+            flat &= Play.Get<Transform>("Crawler").rotation.Equals(Quaternion.Euler(90, 0, 0))
+                && Play.Get<Transform>("Enemy").rotation.Equals(Quaternion.Euler(90, 0, 0));
         }
-        Assert.True(nearFirst && nearSecond);
+        Assert.True(nearFirst && nearSecond && flat);
         Assert.InRange(spiderLeast, 9.95f, 10.05f);
         Assert.InRange(Play.At("Spider").z, 11, 12.5f);
 
