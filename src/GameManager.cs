@@ -118,12 +118,12 @@ public class GameManager : MonoBehaviour
         var player = GameObject.FindGameObjectWithTag("Player");
         if (player != null)
         {
-            var playerImg = player.GetComponent<CharacterControl>();
-            if (playerImg != null)
+            var characterControl = player.GetComponent<CharacterControl>();
+            if (characterControl != null)
             {
                 // The character's own speed overrides the stored value when a player exists in the
                 // scene.
-                PlayerSpeed = playerImg.GetMovementSpeed();
+                PlayerSpeed = characterControl.GetMovementSpeed();
             }
         }
     }
@@ -235,10 +235,10 @@ public class GameManager : MonoBehaviour
 
         if (player != null)
         {
-            var playerImg = player.GetComponent<CharacterControl>();
-            if (playerImg != null)
+            var characterControl = player.GetComponent<CharacterControl>();
+            if (characterControl != null)
             {
-                playerImg.SetMovementSpeed(PlayerSpeed);
+                characterControl.SetMovementSpeed(PlayerSpeed);
             }
         }
     }

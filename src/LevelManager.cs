@@ -53,9 +53,9 @@ public class LevelManager : MonoBehaviour
         AsyncOperation async = Application.LoadLevelAsync(name);
         yield return async;
     }
-    IEnumerator PreLoadInt(int name)
+    IEnumerator PreLoadInt(int index)
     {
-        AsyncOperation async = Application.LoadLevelAsync(name);
+        AsyncOperation async = Application.LoadLevelAsync(index);
         yield return async;
     }
     /// <summary>

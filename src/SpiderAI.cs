@@ -51,8 +51,8 @@ public class SpiderAI : MonoBehaviour {
 		
 		noTarget = false;
 		
-		int Random_1 = Random.Range (0, waypoints.Length);
-		navMeshAgent.destination = waypoints [Random_1].transform.position;
+		int nextWaypoint = Random.Range (0, waypoints.Length);
+		navMeshAgent.destination = waypoints [nextWaypoint].transform.position;
 	}
 	public void stopAnimal(){
 		navMeshAgent.Stop ();
