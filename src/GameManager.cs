@@ -113,7 +113,7 @@ public class GameManager : MonoBehaviour
 
         if (PlayerHealthBar != null)
             PlayerHealthBar.value = (float)PlayerHealth /
-                (float)PlayerHealthMaximum;
+                PlayerHealthMaximum;
 
         var player = GameObject.FindGameObjectWithTag("Player");
         if (player != null)
@@ -169,7 +169,7 @@ public class GameManager : MonoBehaviour
         if (PlayerHealthBar != null)
         {
             PlayerHealthBar.value = (float)PlayerHealth /
-                (float)PlayerHealthMaximum;
+                PlayerHealthMaximum;
             PlayerHealthBarText.text = PlayerHealth + "/" +
                 PlayerHealthMaximum;
         }
@@ -191,7 +191,7 @@ public class GameManager : MonoBehaviour
         if (PlayerHealthBar != null)
         {
             PlayerHealthBar.value = (float)PlayerHealth /
-                (float)PlayerHealthMaximum;
+                PlayerHealthMaximum;
             PlayerHealthBarText.text = PlayerHealth + "/" +
                 PlayerHealthMaximum;
         }
@@ -209,7 +209,7 @@ public class GameManager : MonoBehaviour
         if (PlayerHealthBar != null)
         {
             PlayerHealthBar.value = (float)PlayerHealth /
-                (float)PlayerHealthMaximum;
+                PlayerHealthMaximum;
             PlayerHealthBarText.text = PlayerHealth + "/" +
                 PlayerHealthMaximum;
         }
@@ -293,7 +293,7 @@ public class GameManager : MonoBehaviour
 
         if (PlayerHealthBar != null)
             PlayerHealthBar.value = (float)PlayerHealth /
-                (float)PlayerHealthMaximum;
+                PlayerHealthMaximum;
 
         if (PlayerHealthBarText != null)
             PlayerHealthBarText.text = PlayerHealth + "/" +

@@ -17,7 +17,7 @@ public class SoundForButtons : MonoBehaviour
     void Start()
     {
 
-        source = GetComponent<AudioSource>() as AudioSource;
+        source = GetComponent<AudioSource>();
     }
 
     public void OnclickClose()
