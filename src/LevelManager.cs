@@ -182,9 +182,6 @@ public class LevelManager : MonoBehaviour
                 if (!objectInteractive.getIsTaken())
                 {
                     int id = objectInteractive.objectID;
-                    if (objectsNotTaken.ContainsKey(id))
-                    {
-                    }
                     objectsNotTaken.Add(id, objectInteractive.getIsTaken());
                 }
             }

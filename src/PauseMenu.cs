@@ -78,11 +78,7 @@ public class PauseMenu : MonoBehaviour {
         }
         else
         {
-            float newX, newZ, newY;
-            newX = mainCamera.transform.position.x;
-            newZ = mainCamera.transform.position.z;
-            newY = mainCamera.transform.position.y;
-            pauseMenu.transform.position = new Vector3(newX, newY, newZ);
+            pauseMenu.transform.position = mainCamera.transform.position;
             Debug.Log("camera pos: " + mainCamera.transform.position);
             pauseButton.transform.position += new Vector3(0, 0, 1000);
             GameManager.instance.Pause = true;
